@@ -16,8 +16,8 @@ public static class Level
     public static PlayerController player;
     public static SettingsScreen settings;
     public static AudioMixer mixer;
-    static readonly HashSet<GameObject> started = new HashSet<GameObject>();
-    static readonly Dictionary<BoxCollider2D, Collider2D[]> touching = new Dictionary<BoxCollider2D, Collider2D[]>();
+    static readonly HashSet<GameObject> started = new();
+    static readonly Dictionary<BoxCollider2D, Collider2D[]> touching = new();
     static bool loading;
 
     static Level()
@@ -81,7 +81,7 @@ public static class Level
         Trigger(popup, 1, 2);
         popup.Tutorial = Make("Tutorial", active: false);
         var sign = Make("Sign", -1, 1).AddComponent<Interactables>();
-        sign.message = "Stand still to open the eye, then drag the crate.";
+        sign.message = "Stand still, then drag.";
         Make("AudioManager").AddComponent<AudioManager>().audioMixer = mixer;
 
         var menu = Make("Main Menu", active: false).AddComponent<MainMenuFunctonality>();
@@ -107,7 +107,7 @@ public static class Level
         }
     }
 
-    // one frame: the line's input, Start, Update, FixedUpdate and physics, the Eye's clip event, then the status line
+    // one frame: input, Start, Update, FixedUpdate, physics, the Eye's clip event; returns the status line
     public static string Frame(string line)
     {
         var w = line.Split(' ');
@@ -119,7 +119,6 @@ public static class Level
         Input.mouseUp = w[0] == "release";
         switch (w[0])
         {
-            case "": case "left": case "right": case "jump": case "esc": case "release": break;
             case "click": case "move": Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2])); break;
             case "master": s.masterSlider.value = float.Parse(w[1]); s.SetMasterVolume(); break;
             case "music": s.musicSlider.value = float.Parse(w[1]); s.SetMusicVolume(); break;
@@ -143,7 +142,7 @@ public static class Level
         return status;
     }
 
-    // bodies move by their velocity but on frozen axes; triggers hear who starts and stops overlapping them
+    // bodies move by their velocity on unfrozen axes; triggers hear who starts and stops overlapping them
     static void Step()
     {
         foreach (var body in FindObjectsOfType<Rigidbody2D>())
@@ -155,7 +154,6 @@ public static class Level
         }
         foreach (var trigger in FindObjectsOfType<BoxCollider2D>().Where(c => c.isTrigger))
         {
-            if (!trigger) continue;
             var now = Physics2D.OverlapBoxAll(trigger.transform.position, trigger.size, 0).Where(c => c != trigger).ToArray();
             var before = touching.GetValueOrDefault(trigger, new Collider2D[0]);
             touching[trigger] = now;

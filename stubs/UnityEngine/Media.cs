@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: animation, sprites, sound and particles only keep the state the scripts set.
 namespace UnityEngine
 {
-    public class Animator : Behaviour
+    public class Animator : Component
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> bools = new();
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.GetValueOrDefault(name);
     }
@@ -11,7 +11,7 @@ namespace UnityEngine
     public class SpriteRenderer : Component { public bool flipX; }
     public class AudioClip : Object { }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public bool isPlaying;
         public void Play() => isPlaying = true;
@@ -28,7 +28,7 @@ namespace UnityEngine.Audio
 {
     public class AudioMixer : Object
     {
-        readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
+        readonly Dictionary<string, float> parameters = new();
 
         public bool SetFloat(string name, float value)
         {
