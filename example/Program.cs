@@ -107,7 +107,7 @@ public static class Level
         }
     }
 
-    // one frame: input, Start, Update, FixedUpdate, physics, the Eye's clip event; returns the status line
+    // one frame: input (what played last frame has ended), Start, Update, FixedUpdate, physics, the Eye's clip event; returns the status line
     public static string Frame(string line)
     {
         var w = line.Split(' ');
@@ -117,6 +117,8 @@ public static class Level
         Input.escape = w[0] == "esc";
         Input.mouseDown = w[0] == "click";
         Input.mouseUp = w[0] == "release";
+        foreach (var a in FindObjectsOfType<AudioSource>()) a.isPlaying = false;
+        foreach (var p in FindObjectsOfType<ParticleSystem>()) p.isPlaying = false;
         switch (w[0])
         {
             case "click": case "move": Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2])); break;
@@ -169,11 +171,8 @@ public static class Level
         var camera = Camera.main;
         var bools = new[] { "IsMoving", "IsJumping", "IsFalling", "Standing" }.Where(b => pc.animator.GetBool(b) || eye.GetBool(b));
         var shown = new[] { "Tutorial", "Main Menu", "Settings", "Pause Menu UI", "Sign" }.Where(n => GameObject.Find(n) != null);
-        var sounds = FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).ToList();
-        var particles = FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying).ToList();
-        sounds.ForEach(a => a.isPlaying = false);
-        particles.ForEach(p => p.isPlaying = false);
-        var played = sounds.Select(a => a.gameObject.name).Concat(particles.Select(p => p.gameObject.name));
+        var played = FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => a.gameObject.name)
+            .Concat(FindObjectsOfType<ParticleSystem>().Where(p => p.isPlaying).Select(p => p.gameObject.name));
         float Volume(string name) => mixer.GetFloat(name, out var value) ? value : 0;
         return $"pos={pc.transform.position} vel={pc.rb2d.velocity} grounded={pc.isgrounded} flipX={pc.sr.flipX} anim={string.Join(",", bools)}"
             + $" eyeopen={pc.eyeopen} cursor={Cursor.visible} selected={(pc.selectedObject ? pc.selectedObject.name : "")}"
