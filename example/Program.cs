@@ -99,11 +99,11 @@ public static class Level
         menu.pauseMenu = pause;
     }
 
-    static void Send(string methodName, bool once = false)
+    static void Send(string methodName, bool once = false, bool inactive = false)
     {
-        foreach (var t in FindObjectsOfType<Transform>())
+        foreach (var t in FindObjectsOfType<Transform>(inactive))
         {
-            if (t && t.gameObject.activeSelf && (!once || started.Add(t.gameObject))) t.gameObject.SendMessage(methodName);
+            if (t && (inactive || t.gameObject.activeSelf) && (!once || started.Add(t.gameObject))) t.gameObject.SendMessage(methodName);
         }
     }
 
@@ -127,7 +127,7 @@ public static class Level
             case "sfx": s.sfxSlider.value = float.Parse(w[1]); s.SetSFXVolume(); break;
             case "fullscreen": s.fullScreenToggle.isOn = !s.fullScreenToggle.isOn; break;
             case "vsync": s.vsyncToggle.isOn = !s.vsyncToggle.isOn; break;
-            default: foreach (var t in FindObjectsOfType<Transform>(true)) t.gameObject.SendMessage(w[0]); break;
+            default: Send(w[0], inactive: true); break;
         }
         Time.deltaTime = 0.02f * Time.timeScale;
         Send("Start", true);
