@@ -125,7 +125,7 @@ public class PlayerController : MonoBehaviour
 
 
         Collider2D[] cd2d = Physics2D.OverlapBoxAll(originBelowPlayer, new Vector2(body.radius - 0.1f, 0.2f), 0.0f);
-        if (cd2d.Length > 1 && !isjumping)
+        if (System.Array.Exists(cd2d, cd => cd != body && !cd.isTrigger) && !isjumping)
         {
             foreach (var cd in cd2d)
             {

@@ -51,6 +51,7 @@ public class JobTests
     [Fact]
     public void GroundCheckIgnoresTriggersAndTheOwnBody()
     {
+        Run("");
         P.transform.position = new Vector3(-4, 2);
         Assert.Contains(" grounded=False ", Frames("", 3));
     }
