@@ -17,8 +17,7 @@ public class CameraFollow : MonoBehaviour
         float mouseY = Mathf.Clamp((mousePosition.y - player.position.y) / 5, -3, 3);
         Vector3 mouseOffset = new Vector3(mouseX, mouseY, 0);
 
-        Vector3 destinAtion = player.position + mouseOffset*(Cursor.visible ? 1 : 0) + cameraOffset;
-        Vector3 newPosition = Vector3.Lerp(transform.position, destinAtion, cameraSpeed); 
-        transform.position = newPosition;
+        Vector3 destination = player.position + mouseOffset*(Cursor.visible ? 1 : 0) + cameraOffset;
+        transform.position = Vector3.Lerp(transform.position, destination, cameraSpeed);
     }
 }
