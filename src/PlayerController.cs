@@ -106,7 +106,7 @@ public class PlayerController : MonoBehaviour
 
         Vector3 originBelowPlayer = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - body.radius, gameObject.transform.position.z);
 
-        bool move = Input.GetAxisRaw("Horizontal") != 0f ? true : false;
+        bool move = Input.GetAxisRaw("Horizontal") != 0f;
         animator.SetBool("IsMoving", move);
         if (move && isgrounded)
         {
